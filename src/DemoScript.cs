@@ -1,0 +1,11 @@
+/*
+ * Draws a 200-pixel-wide text box centred near the top, styled by guiSkin.
+ */
+using UnityEngine;
+
+public class DemoScript : MonoBehaviour {
+	public GUISkin guiSkin;
+	void OnGUI() {
+		GUI.TextArea(new Rect(Screen.width / 2 - 100, 50, 200, 30), "Click Here", guiSkin.textArea);
+	}
+}
