@@ -101,7 +101,16 @@ public class AudioController : MonoBehaviour {
 		}
 	}
 
+	// Fills spectrum from the current track and returns its strongest band, or 0 with no track.
 	public float GetCurrentAudioSpectrumData(float[] spectrum){	
-		return 0;
+		if(currentAudio == null)
+			return 0;
+		
+		currentAudio.GetSpectrumData(spectrum, 0, FFTWindow.Rectangular);
+		
+		float strongest = 0;
+		foreach(float band in spectrum)
+			strongest = Mathf.Max(strongest, band);
+		return strongest;
 	}
 }
