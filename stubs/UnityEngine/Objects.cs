@@ -134,11 +134,13 @@ namespace UnityEngine {
 					StartCoroutine(coroutine.Key);
 		}
 
-		internal bool Has(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null;
+		MethodInfo Method(string name) => GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+
+		internal bool Has(string method) => Method(method) != null;
 
 		internal void Call(string method, params object[] args) {
 			try {
-				GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, args);
+				Method(method)?.Invoke(this, args);
 			} catch (TargetInvocationException e) {
 				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 			}
