@@ -1,6 +1,7 @@
 // The scene the game's scripts run in, built in code as the game's scene would hold it, with blank
 // placeholder art, and the commands a player types, each run as frames of the stand-in engine.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -156,7 +157,10 @@ public class GameScene {
 
 	static bool Number(string word, out float number) => float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
 
+	/// <summary>The obstacles in the scene: the copies of the factory's models.</summary>
+	public IEnumerable<GameObject> Obstacles => Engine.objects.Where(o => o != obstacles && o.name.StartsWith("obstacle"));
+
 	/// <summary>One line on the 3D scene.</summary>
 	public override string ToString() => FormattableString.Invariant(
-		$"scene: player x {player.transform.position.x:0.0} z {player.transform.position.z:0.0}, obstacles {Engine.objects.Count(o => o != obstacles && o.name.StartsWith("obstacle"))}, camera yaw {pivot.transform.eulerAngles.y:0.0} fov {cameraObject.GetComponent<Camera>().fieldOfView:0.0}, wall colour {wall1.renderer.material.color}");
+		$"scene: player x {player.transform.position.x:0.0} z {player.transform.position.z:0.0}, obstacles {Obstacles.Count()}, camera yaw {pivot.transform.eulerAngles.y:0.0} fov {cameraObject.GetComponent<Camera>().fieldOfView:0.0}, wall colour {wall1.renderer.material.color}");
 }

@@ -88,7 +88,7 @@ public class JobTests : Play {
 		scene.tip.SetActive(false);
 		Assert.True(Shows("Normal"));
 		Assert.Equal("audio: play odd-level-song", Engine.lines.Last());
-		GameObject[] first = Obstacles.ToArray();
+		GameObject[] first = scene.Obstacles.ToArray();
 		Assert.NotEmpty(first);
 		Color wall = scene.wall1.renderer.material.color;
 
@@ -101,7 +101,7 @@ public class JobTests : Play {
 		Assert.True(Shows("33%") && Engine.drawn[1].text.StartsWith("20:"));
 		Assert.InRange(scene.player.transform.position.z, 800, 805);
 		Assert.DoesNotContain(first, Engine.objects.Contains);
-		Assert.Contains(Obstacles, o => o.transform.position.z > scene.player.transform.position.z);
+		Assert.Contains(scene.Obstacles, o => o.transform.position.z > scene.player.transform.position.z);
 		Assert.InRange(Yaw, 159, 201);
 		Assert.NotEqual(yaw, Yaw);
 		Assert.NotEqual(wall, scene.wall1.renderer.material.color);

@@ -1,5 +1,4 @@
 // Each test starts the example's scene afresh and plays it with the commands a player types.
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -38,8 +37,6 @@ public abstract class Play {
 	}
 
 	protected static int Said(string line) => Engine.lines.Count(l => l == line);
-
-	protected IEnumerable<GameObject> Obstacles => Engine.objects.Where(o => o != scene.obstacles && o.name.StartsWith("obstacle"));
 
 	protected GUI2DController Gui => scene.gui.GetComponent<GUI2DController>();
 

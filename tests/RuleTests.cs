@@ -19,7 +19,7 @@ public class RuleTests : Play {
 		factory.PrepareForLevel(level, false);
 		for (int i = 0; i < 100; i++)
 			factory.GenerateNextPattern();
-		var lines = Obstacles.Where(o => o.name == "obstacle block").GroupBy(o => o.transform.position.z).OrderBy(line => line.Key).ToArray();
+		var lines = scene.Obstacles.Where(o => o.name == "obstacle block").GroupBy(o => o.transform.position.z).OrderBy(line => line.Key).ToArray();
 		Assert.True(lines.Length > 50);
 		for (int i = 0; i < lines.Length; i++) {
 			Assert.InRange(lines[i].Count(), 1, 4);
