@@ -23,8 +23,8 @@ public class GameScene {
 		audioController.audioMenuClick = Sound(new GameObject("menu-click"), "menu-click");
 		audioController.audioNewRecord = Sound(new GameObject("new-record"), "new-record");
 
-		scene.wall1 = Coloured("wall 1", null, new Vector3(-40, 0, 0), new Vector3(1, 30, 600));
-		scene.wall2 = Coloured("wall 2", null, new Vector3(-40, 0, -600), new Vector3(1, 30, 600));
+		scene.wall1 = Coloured("wall 1", null, new Vector3(-40, 0, 300), new Vector3(1, 30, 600));
+		scene.wall2 = Coloured("wall 2", null, new Vector3(-40, 0, -300), new Vector3(1, 30, 600));
 		GameObject floor = Coloured("floor", null, new Vector3(0, -1, 0), new Vector3(70, 1, 1200));
 		GameObject edges = Coloured("edges", null, Vector3.zero, new Vector3(1, 1, 1));
 		Coloured("edge", Coloured("edge row", edges, Vector3.zero, new Vector3(1, 1, 1)), Vector3.zero, new Vector3(1, 1, 1));

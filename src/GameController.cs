@@ -21,6 +21,7 @@ public class GameController : MonoBehaviour {
 	private AudioController scriptAudioController;
 
 	private FollowPlayer scriptFollowPlayer;
+	private WallRepeater scriptWallRepeater;
 
 	private int currentLevel;
 	private bool gameStarted;
@@ -48,6 +49,7 @@ public class GameController : MonoBehaviour {
 		scriptAudioController = audioGameObject.GetComponent<AudioController> ();
 		scriptColorChange = GetComponent<ColorChange> ();
 		scriptFollowPlayer = scenarioGameObject.GetComponent<FollowPlayer> ();
+		scriptWallRepeater = scenarioGameObject.GetComponent<WallRepeater> ();
 
 		scriptColorChange.PrepareForLevel (0);
 		scriptAudioController.PlayMenuSong ();
@@ -126,6 +128,8 @@ public class GameController : MonoBehaviour {
 		previousBestTime = bestTime;
 		
 		scriptPlayerController.MovePlayerToBeginning ();
+		scriptFollowPlayer.CustomUpdate ();
+		scriptWallRepeater.Reset ();
 		scriptGUI2DController.PrepareForLevel (levelNumber);
 		scriptPlayerController.PrepareForLevel (levelNumber);
 		scriptObstaclePatternFactory.PrepareForLevel (levelNumber, timeTrial);

@@ -105,12 +105,14 @@ public class JobTests : Play {
 		Assert.InRange(Yaw, 159, 201);
 		Assert.NotEqual(yaw, Yaw);
 		Assert.NotEqual(wall, scene.wall1.renderer.material.color);
-		Assert.Equal(600, scene.wall2.transform.position.z);
+		Assert.Equal(900, scene.wall2.transform.position.z);
 	}
 
 	[Fact]
 	public void Hitting_an_obstacle_ends_the_run_keeps_the_best_time_and_offers_to_play_again() {
 		StartRun(1);
+		AWallStandsBesideThePlayerFor40Seconds();
+		scene.tip.SetActive(true);
 		for (int second = 0; second < 60 && !Shows("< play again >"); second++)
 			Do("wait 1");
 		Assert.Equal("audio: play crash", Engine.lines.Last());
@@ -120,9 +122,21 @@ public class JobTests : Play {
 		Tap("< play again >");
 		Assert.InRange(scene.player.transform.position.z, 0, 1);
 		Assert.Equal("0%", Engine.drawn.First().text);
+		AWallStandsBesideThePlayerFor40Seconds();
+		Do("key escape", "wait 1", "key return");
+		AWallStandsBesideThePlayerFor40Seconds();
 		Do("key escape", "wait 1");
 		Tap("< Select Level >");
-		Assert.True(Shows("< start >"));
+		Tap("< start >");
+		AWallStandsBesideThePlayerFor40Seconds();
+	}
+
+	void AWallStandsBesideThePlayerFor40Seconds() {
+		scene.tip.SetActive(false);
+		for (int second = 0; second <= 40; second++, Do("wait 1")) {
+			float z = scene.player.transform.position.z;
+			Assert.Contains(new[] { scene.wall1, scene.wall2 }, wall => Math.Abs(wall.transform.position.z - z) <= wall.transform.localScale.z / 2);
+		}
 	}
 
 	[Fact]
