@@ -3,7 +3,7 @@
  * swing limits, zoom and distance set per level. The owner must call CustomUpdate every frame.
  * PrepareForLevel loads a level's settings and Reset starts a run, while a coroutine keeps
  * reversing the direction at a new random speed. SetGameOverState switches the random changes off,
- * leaving a slow steady spin.
+ * leaving a slow steady spin that stops at a swing limit.
  */
 using UnityEngine;
 using System.Collections;
@@ -244,13 +244,14 @@ public class CameraMovement : MonoBehaviour {
 		
 		// With limits, a negative step turns only while y is at or above minAngle, and a positive
 		// step only while y is at or below maxAngle. Otherwise a transition reverses the
-		// direction, and the camera holds still until the two-second gap allows that.
+		// direction, and the camera holds still until the two-second gap allows that, or, while
+		// transitions are off, until Reset.
 		if(minAngle == maxAngle){
 			transform.parent.Rotate(0, pieceToMove, 0);
 		}else if(pieceToMove < 0 && transform.parent.eulerAngles.y >= minAngle ||
 		   pieceToMove > 0 && transform.parent.eulerAngles.y <= maxAngle){
 			transform.parent.Rotate(0, pieceToMove, 0); 
-		}else{
+		}else if(transitionsActive){
 			RotationTransition();
 		}
 		

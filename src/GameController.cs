@@ -156,7 +156,7 @@ public class GameController : MonoBehaviour {
 		if (!timeTrial && timer >= timeToCompleteLevel && currentLevel != 7) {
 			timer = 0;
 
-			PlayerPrefs.SetFloat("best-time-level-"+currentLevel, timeToCompleteLevel);
+			PlayerPrefs.SetFloat("best-time-level-"+currentLevel, Mathf.Max(bestTime, timeToCompleteLevel));
 
 			currentLevel++;
 

@@ -517,7 +517,7 @@ public class ObstaclePatternFactory : MonoBehaviour
                 gapPosition = 4;
                 if (UnityEngine.Random.Range(0.0f, 1.0f) > 0.33f)
                 {
-                    gapPosition = UnityEngine.Random.Range(0, 4);
+                    gapPosition = UnityEngine.Random.Range(1, 5);
                 }
 
             }
@@ -526,7 +526,7 @@ public class ObstaclePatternFactory : MonoBehaviour
                 gapPosition = 0;
                 if (UnityEngine.Random.Range(0.0f, 1.0f) > 0.33f)
                 {
-                    gapPosition = UnityEngine.Random.Range(1, 5);
+                    gapPosition = UnityEngine.Random.Range(0, 4);
                 }
             }
             else

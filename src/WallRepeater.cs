@@ -27,7 +27,7 @@ public class WallRepeater : MonoBehaviour {
 				wall2.transform.position = new Vector3(wall2.transform.position.x, wall2.transform.position.y, wall2.transform.position.z + (wallLength*2));
 				nextWallToMove = 1;
 			}
-			lastPositionSwitch = cameraCenter.transform.position.z;
+			lastPositionSwitch += wallLength;
 		}
 	}
 	

@@ -119,6 +119,11 @@ public class JobTests : Play {
 		Assert.Contains(Engine.objects, o => o.name == "explosion");
 		float best = PlayerPrefs.GetFloat("best-time-level-1");
 		Assert.True(best > 0 && Shows("Normal") && Shows("last") && Shows("best") && Shows((int) (best * 100 / 60) + "%"));
+		for (int frame = 0; frame < 20 * 60; frame++) {
+			float yaw = Yaw;
+			Engine.Frame();
+			Assert.InRange(Math.Abs(Yaw - yaw), 0, 3.01f / 60);
+		}
 		Tap("< play again >");
 		Assert.InRange(scene.player.transform.position.z, 0, 1);
 		Assert.Equal("0%", Engine.drawn.First().text);
@@ -141,9 +146,10 @@ public class JobTests : Play {
 
 	[Fact]
 	public void Surviving_a_minute_moves_on_to_the_next_level_in_the_run() {
+		PlayerPrefs.SetFloat("best-time-level-2", 90);
 		StartRun(1);
 		scene.tip.SetActive(false);
-		Do("wait 61");
+		TheWallsReachPastTheCameraCentreFor(61);
 		Assert.True(Shows("Hard") && Shows("1%"));
 		Assert.Equal(60, PlayerPrefs.GetFloat("best-time-level-1"));
 		Assert.Equal(2, PlayerPrefs.GetInt("last-played-level"));
@@ -151,6 +157,13 @@ public class JobTests : Play {
 		float z = scene.player.transform.position.z;
 		Do("wait 1");
 		Assert.Equal(60, scene.player.transform.position.z - z, 0);
+		TheWallsReachPastTheCameraCentreFor(60);
+		Assert.Equal(90, PlayerPrefs.GetFloat("best-time-level-2"));
+	}
+
+	void TheWallsReachPastTheCameraCentreFor(int seconds) {
+		for (int frame = 0; frame < seconds * 60; frame++, Engine.Frame())
+			Assert.True(Math.Max(scene.wall1.transform.position.z, scene.wall2.transform.position.z) + 300 >= scene.pivot.transform.position.z);
 	}
 
 	[Fact]
