@@ -111,7 +111,7 @@ public class JobTests : Play {
 	[Fact]
 	public void Hitting_an_obstacle_ends_the_run_keeps_the_best_time_and_offers_to_play_again() {
 		StartRun(1);
-		AWallStandsBesideThePlayerFor40Seconds();
+		TheWallsStandBesideThePlayerAndPastTheCameraCentreFor(41);
 		scene.tip.SetActive(true);
 		for (int second = 0; second < 60 && !Shows("< play again >"); second++)
 			Do("wait 1");
@@ -127,20 +127,22 @@ public class JobTests : Play {
 		Tap("< play again >");
 		Assert.InRange(scene.player.transform.position.z, 0, 1);
 		Assert.Equal("0%", Engine.drawn.First().text);
-		AWallStandsBesideThePlayerFor40Seconds();
+		TheWallsStandBesideThePlayerAndPastTheCameraCentreFor(41);
 		Do("key escape", "wait 1", "key return");
-		AWallStandsBesideThePlayerFor40Seconds();
+		TheWallsStandBesideThePlayerAndPastTheCameraCentreFor(41);
 		Do("key escape", "wait 1");
 		Tap("< Select Level >");
 		Tap("< start >");
-		AWallStandsBesideThePlayerFor40Seconds();
+		TheWallsStandBesideThePlayerAndPastTheCameraCentreFor(41);
 	}
 
-	void AWallStandsBesideThePlayerFor40Seconds() {
+	void TheWallsStandBesideThePlayerAndPastTheCameraCentreFor(int seconds) {
 		scene.tip.SetActive(false);
-		for (int second = 0; second <= 40; second++, Do("wait 1")) {
+		GameObject[] walls = { scene.wall1, scene.wall2 };
+		for (int frame = 0; frame < seconds * 60; frame++, Engine.Frame()) {
 			float z = scene.player.transform.position.z;
-			Assert.Contains(new[] { scene.wall1, scene.wall2 }, wall => Math.Abs(wall.transform.position.z - z) <= wall.transform.localScale.z / 2);
+			Assert.Contains(walls, wall => Math.Abs(wall.transform.position.z - z) <= wall.transform.localScale.z / 2);
+			Assert.Contains(walls, wall => wall.transform.position.z + wall.transform.localScale.z / 2 >= scene.pivot.transform.position.z);
 		}
 	}
 
@@ -149,7 +151,7 @@ public class JobTests : Play {
 		PlayerPrefs.SetFloat("best-time-level-2", 90);
 		StartRun(1);
 		scene.tip.SetActive(false);
-		TheWallsReachPastTheCameraCentreFor(61);
+		TheWallsStandBesideThePlayerAndPastTheCameraCentreFor(61);
 		Assert.True(Shows("Hard") && Shows("1%"));
 		Assert.Equal(60, PlayerPrefs.GetFloat("best-time-level-1"));
 		Assert.Equal(2, PlayerPrefs.GetInt("last-played-level"));
@@ -157,13 +159,8 @@ public class JobTests : Play {
 		float z = scene.player.transform.position.z;
 		Do("wait 1");
 		Assert.Equal(60, scene.player.transform.position.z - z, 0);
-		TheWallsReachPastTheCameraCentreFor(60);
+		TheWallsStandBesideThePlayerAndPastTheCameraCentreFor(60);
 		Assert.Equal(90, PlayerPrefs.GetFloat("best-time-level-2"));
-	}
-
-	void TheWallsReachPastTheCameraCentreFor(int seconds) {
-		for (int frame = 0; frame < seconds * 60; frame++, Engine.Frame())
-			Assert.True(Math.Max(scene.wall1.transform.position.z, scene.wall2.transform.position.z) + 300 >= scene.pivot.transform.position.z);
 	}
 
 	[Fact]
