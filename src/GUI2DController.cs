@@ -161,8 +161,8 @@ public class GUI2DController : MonoBehaviour
 	private float customMessage2Timeout;
 	private float customMessage2StartTime;
 
-	private float screenShowedAtMillis;
-	private float screenRecentlyShowedDefaultWaitMillis = 0.8f;
+	private float screenShowedAtTime;
+	private float screenRecentlyShowedDefaultWaitSeconds = 0.8f;
 	
 	// Use this for initialization
 	void Start ()
@@ -182,7 +182,7 @@ public class GUI2DController : MonoBehaviour
 	
 	public void CustomUpdate() {
 		// prevent the app from inputs until the user sees the screen, and avoid accidental inputs
-		if(Time.time - screenShowedAtMillis > screenRecentlyShowedDefaultWaitMillis) {
+		if(Time.time - screenShowedAtTime > screenRecentlyShowedDefaultWaitSeconds) {
 			HandleInput();
 		}
 		
@@ -604,7 +604,7 @@ public class GUI2DController : MonoBehaviour
 		GUI.Label(level, LevelNumberToName(levelNumber), levelLabelStyle);
 		
 		// draw back button
-		if(Time.time - screenRecentlyShowedDefaultWaitMillis > gameOverStartTime && GUI.Button	(selectLevelText, "< Select Level >", selectLevelStyle)) {
+		if(Time.time - screenRecentlyShowedDefaultWaitSeconds > gameOverStartTime && GUI.Button	(selectLevelText, "< Select Level >", selectLevelStyle)) {
 			scriptAudioController.PlayMenuClick();
 			ShowMenu(levelNumber);
 		}
@@ -638,7 +638,7 @@ public class GUI2DController : MonoBehaviour
 		
 		// draw play again button
 		// ignore input right after the game over, the input is usually from the player death
-		if(Time.time - screenRecentlyShowedDefaultWaitMillis > gameOverStartTime && GUI.Button(playAgainArrow, "< play again >", playAgainStyle)) {
+		if(Time.time - screenRecentlyShowedDefaultWaitSeconds > gameOverStartTime && GUI.Button(playAgainArrow, "< play again >", playAgainStyle)) {
 			PlayAgain();
 		}
 	}
@@ -808,7 +808,7 @@ public class GUI2DController : MonoBehaviour
 	}
 	
 	private void IgnoreInputRightAfterTransition() {
-		screenShowedAtMillis = Time.time;
+		screenShowedAtTime = Time.time;
 	}
 	
 	private void DrawMenuLevel(int levelNumber) {
@@ -960,7 +960,7 @@ public class GUI2DController : MonoBehaviour
 		
 		Rect payButton = new Rect(0, 0.6f * Screen.height, Screen.width, 0.4f * Screen.height);
 		// ignore input right after the game over, the input is usually from the player death
-		if(GUI.Button(payButton, "< more games >", getProVersinoStyle) && Time.time - screenShowedAtMillis > screenRecentlyShowedDefaultWaitMillis) {
+		if(GUI.Button(payButton, "< more games >", getProVersinoStyle) && Time.time - screenShowedAtTime > screenRecentlyShowedDefaultWaitSeconds) {
 			Application.OpenURL(moreGamesUrl);
 		}
 	}
