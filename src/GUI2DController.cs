@@ -719,23 +719,19 @@ public class GUI2DController : MonoBehaviour
 	}
 	
 	private string FloatToTime(float timeFloat) {
-		float minutes = Mathf.Floor(timeFloat);
-		float seconds = Mathf.Floor((timeFloat - minutes) * 100);
+		float seconds = Mathf.Floor(timeFloat);
+		float hundredths = Mathf.Floor((timeFloat - seconds) * 100);
 		
-		string minutesString = string.Format("{0:0}", minutes);
-		string secondsString = string.Format("{0:00}", seconds);
+		string secondsString = string.Format("{0:0}", seconds);
+		string hundredthsString = string.Format("{0:00}", hundredths);
 		
-		string formatedString = minutesString + ":" + secondsString;
-		return formatedString;
+		return secondsString + ":" + hundredthsString;
 	}
 	
 	private string FloatToSeconds(float timeFloat) {
-		float minutes = Mathf.Floor(timeFloat);
-		float seconds = Mathf.Floor((timeFloat - minutes) * 100);
+		float seconds = Mathf.Floor(timeFloat);
 		
-		string minutesString = string.Format("{0:0}", minutes);
-		
-		return minutesString;
+		return string.Format("{0:0}", seconds);
 	}
 	
 	private void UpdateFontSizes() {
