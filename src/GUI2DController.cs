@@ -156,10 +156,10 @@ public class GUI2DController : MonoBehaviour
 	private float customMessageTimeout;
 	private float customMessageStartTime;
 	
-	// custom messages to display
-	private string customMessage2;
-	private float customMessage2Timeout;
-	private float customMessage2StartTime;
+	// custom messages to display in the middle of the screen
+	private string customMessageMiddleScreen;
+	private float customMessageMiddleScreenTimeout;
+	private float customMessageMiddleScreenStartTime;
 
 	private float screenShowedAtTime;
 	private float screenRecentlyShowedDefaultWaitSeconds = 0.8f;
@@ -310,7 +310,7 @@ public class GUI2DController : MonoBehaviour
 			DrawCreditsScreen();
 
 		} else if(state == GAME_OVER_AD_FULL_VERSION) {
-			DrawAdverstiseFullVersion();
+			DrawAdvertiseFullVersion();
 
 		} else if(state == GAME_COMPLETED) {
 			DrawGameCompleted();
@@ -457,10 +457,10 @@ public class GUI2DController : MonoBehaviour
 	}
 	
 	public void SetCustomMessageMiddleScreen(string customMessage, float timeout) {
-		customMessage2StartTime = Time.time;
+		customMessageMiddleScreenStartTime = Time.time;
 		
-		this.customMessage2 = customMessage;
-		this.customMessage2Timeout = timeout;
+		this.customMessageMiddleScreen = customMessage;
+		this.customMessageMiddleScreenTimeout = timeout;
 	}
 	
 	public void PrepareForLevel(int levelNumber) {
@@ -581,15 +581,15 @@ public class GUI2DController : MonoBehaviour
 	private void DrawGameOver() {
 		Rect level = new Rect(0 * Screen.width, 0.345f * Screen.height, 0.5f * Screen.width, 0.9f * Screen.height);
 
-		Rect bestTimeNumber = new Rect(0.01f * Screen.width, 0.466f * Screen.height, 0.5f * Screen.width, 0.5f * Screen.height);
+		Rect percentageText = new Rect(0.01f * Screen.width, 0.466f * Screen.height, 0.5f * Screen.width, 0.5f * Screen.height);
 		
 		Rect selectLevelText = new Rect(0.02f * Screen.width, 0.5f * Screen.height, 0.48f * Screen.width, 0.5f * Screen.height);
       
 		Rect currentTimeNumber = new Rect(0.5f * Screen.width, 0.28f * Screen.height, 0.48f * Screen.width, 0.2f * Screen.height);
-		Rect currentTimeLabelt = new Rect(0.5f * Screen.width, 0.28f * Screen.height, 0.24f * Screen.width, 0.2f * Screen.height);
+		Rect currentTimeLabel = new Rect(0.5f * Screen.width, 0.28f * Screen.height, 0.24f * Screen.width, 0.2f * Screen.height);
 		
-		Rect bestTimeLabel = new Rect(0.5f * Screen.width, 0.41f * Screen.height, 0.48f * Screen.width, 0.2f * Screen.height);
-		Rect bestTimeText = new Rect(0.5f * Screen.width, 0.41f * Screen.height, 0.24f * Screen.width, 0.2f * Screen.height);
+		Rect bestTimeNumber = new Rect(0.5f * Screen.width, 0.41f * Screen.height, 0.48f * Screen.width, 0.2f * Screen.height);
+		Rect bestTimeLabel = new Rect(0.5f * Screen.width, 0.41f * Screen.height, 0.24f * Screen.width, 0.2f * Screen.height);
 	
 		Rect playAgainArrow = new Rect(0.5f * Screen.width, 0.5f * Screen.height, 0.48f * Screen.width, 0.5f * Screen.height);
 		
@@ -611,11 +611,11 @@ public class GUI2DController : MonoBehaviour
 		
 		// draw best time
 		if(bestTime >= timeToCompleteLevel) {
-			GUI.Label(bestTimeText, "best", bestTimeGameOverCompletedStyle);
-			GUI.Label(bestTimeLabel, FloatToTime(bestTime), bestTimeGameOverCompletedStyle);
+			GUI.Label(bestTimeLabel, "best", bestTimeGameOverCompletedStyle);
+			GUI.Label(bestTimeNumber, FloatToTime(bestTime), bestTimeGameOverCompletedStyle);
 		} else {
-			GUI.Label(bestTimeText, "best", bestTimeGameOverStyle);
-			GUI.Label(bestTimeLabel, FloatToTime(bestTime), bestTimeGameOverStyle);
+			GUI.Label(bestTimeLabel, "best", bestTimeGameOverStyle);
+			GUI.Label(bestTimeNumber, FloatToTime(bestTime), bestTimeGameOverStyle);
 		}
 		
 		GUIStyle percentageStyle;
@@ -628,13 +628,13 @@ public class GUI2DController : MonoBehaviour
 			normalTimeStyle = currentTimeGameOverStyle;
 		}
 		
-		GUI.Label(currentTimeLabelt, "last", normalTimeStyle);
+		GUI.Label(currentTimeLabel, "last", normalTimeStyle);
 		GUI.Label(currentTimeNumber, FloatToTime(currentTime), normalTimeStyle);
 		
 		// calculate percentage
 		int percentage = (int) (currentTime * 100 / timeToCompleteLevel);
 		string percentageString = percentage + "%";
-		GUI.Label(bestTimeNumber, percentageString, percentageStyle);
+		GUI.Label(percentageText, percentageString, percentageStyle);
 		
 		// draw play again button
 		// ignore input right after the game over, the input is usually from the player death
@@ -650,11 +650,11 @@ public class GUI2DController : MonoBehaviour
 		Rect brandingSite = new Rect(0.23f * Screen.width, 0.29f * Screen.height, 0.8f * Screen.width, 0.5f * Screen.height);
 		GUI.Label(brandingSite, "www.priratec.com", companySiteStyle);
 		
-		Rect logo = new Rect(0 * Screen.width, 0.68f * Screen.height, 1 * Screen.width, 0.3f * Screen.height);
-		GUI.Label(logo, "game by", testingLabelStyle);
+		Rect gameBy = new Rect(0 * Screen.width, 0.68f * Screen.height, 1 * Screen.width, 0.3f * Screen.height);
+		GUI.Label(gameBy, "game by", testingLabelStyle);
 		
-		Rect testing = new Rect(0 * Screen.width, 0.73f * Screen.height, 1 * Screen.width, 0.3f * Screen.height);
-		GUI.Label(testing, "sam porter", testerLabelStyle);
+		Rect author = new Rect(0 * Screen.width, 0.73f * Screen.height, 1 * Screen.width, 0.3f * Screen.height);
+		GUI.Label(author, "sam porter", testerLabelStyle);
 
 		if(GUI.Button(new Rect(0 , 0.68f * Screen.height, Screen.width, 0.4f * Screen.height), "", guiStyle)) {
 			scriptAudioController.PlayMenuClick();
@@ -683,9 +683,9 @@ public class GUI2DController : MonoBehaviour
 	
 	private void DrawMessageMiddleScreen() {
 		
-		if(Time.time < customMessage2StartTime + customMessage2Timeout) {
+		if(Time.time < customMessageMiddleScreenStartTime + customMessageMiddleScreenTimeout) {
 			Rect messageRect = new Rect(0, 0.45f * Screen.height, Screen.width, 0.05f * Screen.height);
-			GUI.Label(messageRect, customMessage2, messageLabelStyle);
+			GUI.Label(messageRect, customMessageMiddleScreen, messageLabelStyle);
 		}
 	}
 	
@@ -698,8 +698,8 @@ public class GUI2DController : MonoBehaviour
 		Rect rightArrowRect = new Rect(0.7f * Screen.width, 0.63f * Screen.height, 0.3f * Screen.width, 0.3f * Screen.height);
 		GUI.Button(rightArrowRect, ">", menuArrowStyle);
 		
-		Rect curiousLabelRect = new Rect(0 * Screen.width, 0.3f * Screen.height, 1 * Screen.width, 0.6f * Screen.height);
-		GUI.Label(curiousLabelRect, "how to control\n\n\ntouch\nleft or right", levelLabelMenuStyle);
+		Rect instructionsLabelRect = new Rect(0 * Screen.width, 0.3f * Screen.height, 1 * Screen.width, 0.6f * Screen.height);
+		GUI.Label(instructionsLabelRect, "how to control\n\n\ntouch\nleft or right", levelLabelMenuStyle);
 		
 		Rect buttonRect = new Rect(0.4f * Screen.width, 0.78f * Screen.height, 0.2f * Screen.width, 0.1f * Screen.height);
 		
@@ -924,7 +924,7 @@ public class GUI2DController : MonoBehaviour
 	}
 
 	
-	private void DrawAdverstiseFullVersion() {
+	private void DrawAdvertiseFullVersion() {
 		GUI.Box(new Rect(0, 0, Screen.width, Screen.height), "");
 		
 		DrawLogo();
@@ -954,9 +954,9 @@ public class GUI2DController : MonoBehaviour
 		
 		
 		
-		Rect payButton = new Rect(0, 0.6f * Screen.height, Screen.width, 0.4f * Screen.height);
+		Rect moreGamesButton = new Rect(0, 0.6f * Screen.height, Screen.width, 0.4f * Screen.height);
 		// ignore input right after the game over, the input is usually from the player death
-		if(GUI.Button(payButton, "< more games >", getProVersinoStyle) && Time.time - screenShowedAtTime > screenRecentlyShowedDefaultWaitSeconds) {
+		if(GUI.Button(moreGamesButton, "< more games >", getProVersinoStyle) && Time.time - screenShowedAtTime > screenRecentlyShowedDefaultWaitSeconds) {
 			Application.OpenURL(moreGamesUrl);
 		}
 	}
