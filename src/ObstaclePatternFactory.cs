@@ -113,7 +113,7 @@ public class ObstaclePatternFactory : MonoBehaviour
             furthestObstacle = 85;
             distanceIncreasePerGapDistance = 17;
             minimumDistanceBetweenObstacles = 51;
-            GenerateLinesWith3Or4Gaps(1);
+            GenerateLinesWith3Or4Obstacles(1);
         }
         else if (levelNumber == 2)
         {
@@ -613,7 +613,7 @@ public class ObstaclePatternFactory : MonoBehaviour
 
     }
 
-    private void GenerateLinesWith3Or4GapsForZigZag(int gapPosition1, int gapPosition2)
+    private void GenerateLinesWith3Or4ObstaclesForZigZag(int gapPosition1, int gapPosition2)
     {
         int gapPosition = (gapPosition1 + gapPosition2) / 2;
 
@@ -634,22 +634,22 @@ public class ObstaclePatternFactory : MonoBehaviour
     {
         furthestObstacle += distanceIncrease;
 
-        InstantiateSimplePattern(obstacleZigZag01110, new Vector3(-35, 0, furthestObstacle), 0);
+        InstantiateSimplePattern(obstacleZigZag01110, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), 0);
     }
 
     private void GenerateZigZag10101(float distanceIncrease)
     {
         furthestObstacle += distanceIncrease;
-        InstantiateSimplePattern(obstacleZigZag10101, new Vector3(-35, 0, furthestObstacle), 0);
+        InstantiateSimplePattern(obstacleZigZag10101, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), 0);
     }
 
     private void GenerateZigZag11011(float distanceIncrease)
     {
         furthestObstacle += distanceIncrease;
-        InstantiateSimplePattern(obstacleZigZag11011, new Vector3(-35, 0, furthestObstacle), 0);
+        InstantiateSimplePattern(obstacleZigZag11011, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), 0);
     }
 
-    private void GenerateLinesWith3Or4Gaps(int lineCount)
+    private void GenerateLinesWith3Or4Obstacles(int lineCount)
     {
         for (int i = 0; i < lineCount; i++)
         {
@@ -681,7 +681,7 @@ public class ObstaclePatternFactory : MonoBehaviour
         var distanceIncrease = Mathf.Max(Mathf.Abs(2 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
         furthestObstacle += distanceIncrease;
         lastGap = 2;
-        InstantiateSimplePattern(obstaclePattern1, new Vector3(-35, 0, furthestObstacle), laneLength);
+        InstantiateSimplePattern(obstaclePattern1, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
     }
 
     private void GeneratePattern1b()
@@ -690,7 +690,7 @@ public class ObstaclePatternFactory : MonoBehaviour
         var distanceIncrease = Mathf.Max(Mathf.Abs(2 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
         furthestObstacle += distanceIncrease;
         lastGap = 2;
-        InstantiateSimplePattern(obstaclePattern1b, new Vector3(-35, 0, furthestObstacle), laneLength);
+        InstantiateSimplePattern(obstaclePattern1b, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
     }
 
     private void GeneratePattern1e()
@@ -699,7 +699,7 @@ public class ObstaclePatternFactory : MonoBehaviour
         var distanceIncrease = Mathf.Max(Mathf.Abs(2 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
         furthestObstacle += distanceIncrease;
         lastGap = 2;
-        InstantiateSimplePattern(obstaclePattern1e, new Vector3(-35, 0, furthestObstacle), laneLength);
+        InstantiateSimplePattern(obstaclePattern1e, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
     }
 
 
@@ -713,14 +713,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(3 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 3;
-            InstantiateSimplePattern(obstaclePattern2, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern2, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(1 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 1;
-            InstantiateSimplePattern(obstaclePattern2Inverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern2Inverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -734,11 +734,11 @@ public class ObstaclePatternFactory : MonoBehaviour
 
         if (UnityEngine.Random.Range(0.0f, 1.0f) < 0.5f)
         {
-            InstantiateSimplePattern(obstaclePattern2b, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern2b, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
-            InstantiateSimplePattern(obstaclePattern2bInverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern2bInverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -751,14 +751,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(3 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 3;
-            InstantiateSimplePattern(obstaclePattern2c, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern2c, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(1 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 1;
-            InstantiateSimplePattern(obstaclePattern2cInverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern2cInverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -771,14 +771,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(4 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 4;
-            InstantiateSimplePattern(obstaclePattern2d, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern2d, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(0 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 0;
-            InstantiateSimplePattern(obstaclePattern2dInverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern2dInverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
 
     }
@@ -792,14 +792,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(4 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 4;
-            InstantiateSimplePattern(obstaclePattern2e, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern2e, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(1 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 1;
-            InstantiateSimplePattern(obstaclePattern2eInverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern2eInverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
 
     }
@@ -819,7 +819,7 @@ public class ObstaclePatternFactory : MonoBehaviour
 
         lastGap = 2 + offsetCorrection;
 
-        InstantiateSimplePattern(obstacleBlock2Lanes, new Vector3(-35 + 14 * offsetCorrection, obstaclesHeightOffset, furthestObstacle), laneLength);
+        InstantiateSimplePattern(obstacleBlock2Lanes, new Vector3(obstacleSimpleModelOffset + laneWidth * offsetCorrection, obstaclesHeightOffset, furthestObstacle), laneLength);
         nextObstaclePosition -= distanceIncreasePerGapDistance / 2f;
         int lastGapTemp = lastGap;
 
@@ -866,7 +866,7 @@ public class ObstaclePatternFactory : MonoBehaviour
         var distanceIncrease = Mathf.Max(Mathf.Abs(2 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
         furthestObstacle += distanceIncrease;
         lastGap = 2;
-        InstantiateSimplePattern(obstaclePattern8, new Vector3(-35, 0, furthestObstacle), laneLength);
+        InstantiateSimplePattern(obstaclePattern8, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
     }
 
     private void GeneratePattern8b()
@@ -876,7 +876,7 @@ public class ObstaclePatternFactory : MonoBehaviour
         var distanceIncrease = Mathf.Max(Mathf.Abs(2 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
         furthestObstacle += distanceIncrease;
         lastGap = 2;
-        InstantiateSimplePattern(obstaclePattern8b, new Vector3(-35, 0, furthestObstacle), laneLength);
+        InstantiateSimplePattern(obstaclePattern8b, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
     }
 
     private void GeneratePattern8c()
@@ -885,7 +885,7 @@ public class ObstaclePatternFactory : MonoBehaviour
         var distanceIncrease = Mathf.Max(Mathf.Abs(2 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
         furthestObstacle += distanceIncrease;
         lastGap = 2;
-        InstantiateSimplePattern(obstaclePattern8c, new Vector3(-35, 0, furthestObstacle), laneLength);
+        InstantiateSimplePattern(obstaclePattern8c, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
     }
 
     private void GeneratePattern8d()
@@ -894,7 +894,7 @@ public class ObstaclePatternFactory : MonoBehaviour
         var distanceIncrease = Mathf.Max(Mathf.Abs(2 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
         furthestObstacle += distanceIncrease;
         lastGap = 2;
-        InstantiateSimplePattern(obstaclePattern8d, new Vector3(-35, 0, furthestObstacle), laneLength);
+        InstantiateSimplePattern(obstaclePattern8d, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
     }
 
     private void GeneratePattern9()
@@ -905,14 +905,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(3 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 3;
-            InstantiateSimplePattern(obstaclePattern9, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern9, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(1 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 1;
-            InstantiateSimplePattern(obstaclePattern9Inverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern9Inverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -925,14 +925,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(3 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 3;
-            InstantiateSimplePattern(obstaclePattern9b, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern9b, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(1 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 1;
-            InstantiateSimplePattern(obstaclePattern9bInverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern9bInverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -945,14 +945,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(3 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 3;
-            InstantiateSimplePattern(obstaclePattern9c, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern9c, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(1 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 1;
-            InstantiateSimplePattern(obstaclePattern9cInverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern9cInverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -965,14 +965,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(3 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 3;
-            InstantiateSimplePattern(obstaclePattern9d, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern9d, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(1 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 1;
-            InstantiateSimplePattern(obstaclePattern9dInverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern9dInverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -985,14 +985,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(3 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 3;
-            InstantiateSimplePattern(obstaclePattern9e, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern9e, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(1 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 1;
-            InstantiateSimplePattern(obstaclePattern9eInverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern9eInverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -1004,14 +1004,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(0 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 4;
-            InstantiateSimplePattern(obstaclePattern9e, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern9e, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(4 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 0;
-            InstantiateSimplePattern(obstaclePattern9eInverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern9eInverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -1025,14 +1025,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(4 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 1;
-            InstantiateSimplePattern(obstaclePattern15, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern15, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(-lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 3;
-            InstantiateSimplePattern(obstaclePattern15Inverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern15Inverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -1044,14 +1044,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(4 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 1;
-            InstantiateSimplePattern(obstaclePattern15b, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern15b, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(-lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 3;
-            InstantiateSimplePattern(obstaclePattern15bInverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern15bInverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -1064,14 +1064,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(3 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 3;
-            InstantiateSimplePattern(obstaclePattern16, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern16, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(1 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 1;
-            InstantiateSimplePattern(obstaclePattern16Inverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern16Inverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -1084,14 +1084,14 @@ public class ObstaclePatternFactory : MonoBehaviour
             var distanceIncrease = Mathf.Max(Mathf.Abs(3 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 3;
-            InstantiateSimplePattern(obstaclePattern16b, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern16b, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
         else
         {
             var distanceIncrease = Mathf.Max(Mathf.Abs(1 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
             furthestObstacle += distanceIncrease;
             lastGap = 1;
-            InstantiateSimplePattern(obstaclePattern16bInverted, new Vector3(-35, 0, furthestObstacle), laneLength);
+            InstantiateSimplePattern(obstaclePattern16bInverted, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
         }
     }
 
@@ -1102,7 +1102,7 @@ public class ObstaclePatternFactory : MonoBehaviour
         var distanceIncrease = Mathf.Max(Mathf.Abs(3 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
         furthestObstacle += distanceIncrease;
         lastGap = 2;
-        InstantiateSimplePattern(obstaclePattern17, new Vector3(-35, 0, furthestObstacle), laneLength);
+        InstantiateSimplePattern(obstaclePattern17, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
     }
 
     private void GeneratePattern17b()
@@ -1111,7 +1111,7 @@ public class ObstaclePatternFactory : MonoBehaviour
         var distanceIncrease = Mathf.Max(Mathf.Abs(3 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
         furthestObstacle += distanceIncrease;
         lastGap = 2;
-        InstantiateSimplePattern(obstaclePattern17b, new Vector3(-35, 0, furthestObstacle), laneLength);
+        InstantiateSimplePattern(obstaclePattern17b, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
     }
 
     private void GenerateArrows()
@@ -1120,7 +1120,7 @@ public class ObstaclePatternFactory : MonoBehaviour
         var distanceIncrease = Mathf.Max(Mathf.Abs(2 - lastGap) * distanceIncreasePerGapDistance, minimumDistanceBetweenObstacles);
         furthestObstacle += distanceIncrease;
         lastGap = 2;
-        InstantiateSimplePattern(wallArrows, new Vector3(-35, 0, furthestObstacle), laneLength);
+        InstantiateSimplePattern(wallArrows, new Vector3(obstacleSimpleModelOffset, 0, furthestObstacle), laneLength);
     }
 
     private void InstantiateSimplePattern(GameObject pattern, UnityEngine.Vector3 position, float length)
