@@ -257,7 +257,7 @@ public class CameraMovement : MonoBehaviour {
 		
 		// multi is 1 at 0 and 180 degrees and 0 at 90 and 270, so at level 3 the field of view
 		// moves between 78 and 72.
-		float multi = 1 * 4f * Mathf.Abs(0.25f - Mathf.Abs(0.5f - transform.parent.rotation.eulerAngles.y / 360f));
+		float multi = 4f * Mathf.Abs(0.25f - Mathf.Abs(0.5f - transform.parent.rotation.eulerAngles.y / 360f));
 		camera.fieldOfView = closestFieldOfView + multi * fieldOfViewMaxVariation;
 	}
 
