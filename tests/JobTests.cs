@@ -150,7 +150,6 @@ public class JobTests : Play {
 	public void Surviving_a_minute_moves_on_to_the_next_level_in_the_run() {
 		PlayerPrefs.SetFloat("best-time-level-2", 90);
 		StartRun(1);
-		scene.tip.SetActive(false);
 		TheWallsStandBesideThePlayerAndPastTheCameraCentreFor(61);
 		Assert.True(Shows("Hard") && Shows("1%"));
 		Assert.Equal(60, PlayerPrefs.GetFloat("best-time-level-1"));
